@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Asteroid : MonoBehaviour {
+
+ 	public GameObject asteroidSmall;
+	
+	private float separationForce = 6f;
+	private float startVelocity = 3f;
+	public int hitsLeft = 1;
+	private float boundsValue;
+	
+	private void Start() {
+		boundsValue = GetComponentInChildren<SpriteRenderer>().bounds.extents.x;
+		// The second random term is not scaled inside the vector, but the whole vector is
+		// multiplied by startVelocity, so both axes fall in -1.5 to 1.5.
+		GetComponent<Rigidbody2D>().AddForce(new Vector2((UnityEngine.Random.value - 0.5f) * startVelocity, UnityEngine.Random.value - 0.5f) * startVelocity);
+		GetComponent<Rigidbody2D>().AddTorque((UnityEngine.Random.value - 0.5f) * 2f);
+		transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+	}
+	
+	private void Update() {
+	}
+	
+	
+	/// <summary>
+	/// hitsLeft above zero spawns three smaller pieces and destroys this one; otherwise it destroys
+	/// it without children. Both branches decrement, so a zero-hit asteroid ends at -1.
+	/// </summary>
+	public void Split() {
+		if (hitsLeft > 0) {
+			hitsLeft--;
+			GameCode.instance.Explosion(transform.position, 0.5f);
+			// Left asteroid
+			GameObject asteroid2 = Instantiate(asteroidSmall);
+			// Offsetting by the sprite's half width keeps the side pieces from starting inside the
+			// middle one.
+			asteroid2.transform.position = transform.position + new Vector3(-boundsValue, 0f);
+			asteroid2.GetComponent<Rigidbody2D>().AddForce(new Vector2(-separationForce, 0f));
+			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			// Reparenting under the asteroid root lets DestroyAllAsteroids find the pieces.
+			asteroid2.transform.parent = transform.parent;
+			// Right asteroid
+			asteroid2 = Instantiate(asteroidSmall);
+			asteroid2.transform.position = transform.position + new Vector3(boundsValue, 0f);
+			asteroid2.GetComponent<Rigidbody2D>().AddForce(new Vector2(separationForce, 0f));
+			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			asteroid2.transform.parent = transform.parent;
+			// Middle asteroid
+			asteroid2 = Instantiate(asteroidSmall);
+			asteroid2.transform.position = transform.position;
+			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			asteroid2.transform.parent = transform.parent;
+			Destroy(gameObject);
+		} else {
+			hitsLeft--;
+			GameCode.instance.Explosion(transform.position, 0.25f);
+			Destroy(gameObject);
+		}
+	}
+	
+	/// <summary>
+	/// Destroys the asteroid with no fragments, used to clear the field after a win.
+	/// </summary>
+	public void SplitHard() {
+		hitsLeft = 0;
+		GameCode.instance.Explosion(transform.position, 0.25f);
+		Destroy(gameObject);
+	}
+}
