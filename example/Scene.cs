@@ -59,7 +59,7 @@ public static class Scene {
 
 		// The ship's column is clear up to the goal line; the one straight above it lies past it.
 		GameObject asteroids = Make("Asteroids", null, 0f, 0f);
-		foreach (Vector2 at in new[] { new Vector2(0f, 5.9f), new Vector2(-2.2f, -1.5f), new Vector2(2.5f, 1f), new Vector2(-3.5f, 3f) }) {
+		foreach (Vector2 at in new[] { new Vector2(0f, 6.1f), new Vector2(-2.2f, -1.5f), new Vector2(2.5f, 1f), new Vector2(-3.5f, 3f) }) {
 			GameObject clone = Object.Instantiate(big, at, Quaternion.identity);
 			clone.name = big.name;
 			clone.transform.parent = asteroids.transform;
