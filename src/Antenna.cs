@@ -23,26 +23,22 @@ public class Antenna : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Sets the position on the prefab rather than on the new instance, so the clone spawns where
-	/// the prefab was before this call.
-	/// </summary>
 	private void TransmitVertical(float power) {
 		signalAudio.Play();
 		GameObject signal = Instantiate(signalGraphic);
-		signalGraphic.transform.position = transform.position;
+		signal.transform.position = transform.position;
 		signal.GetComponent<Signal>().force = new Vector2(0f, power);
 	}
 	private void TransmitHorizontal(float power) {
 		signalAudio.Play();
 		GameObject signal = Instantiate(signalGraphic);
-		signalGraphic.transform.position = transform.position;
+		signal.transform.position = transform.position;
 		signal.GetComponent<Signal>().force = new Vector2(power, 0f);
 	}
 	private void FireProjectile() {
 		signalAudio.Play();
 		GameObject signal = Instantiate(signalGraphic);
-		signalGraphic.transform.position = transform.position;
+		signal.transform.position = transform.position;
 		signal.GetComponent<Signal>().fire = true;
 	}
 }

@@ -13,9 +13,8 @@ public class Asteroid : MonoBehaviour {
 	
 	private void Start() {
 		boundsValue = GetComponentInChildren<SpriteRenderer>().bounds.extents.x;
-		// The second random term is not scaled inside the vector, but the whole vector is
-		// multiplied by startVelocity, so both axes fall in -1.5 to 1.5.
-		GetComponent<Rigidbody2D>().AddForce(new Vector2((UnityEngine.Random.value - 0.5f) * startVelocity, UnityEngine.Random.value - 0.5f) * startVelocity);
+		// A start force of -1.5 to 1.5 on each axis.
+		GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.value - 0.5f, UnityEngine.Random.value - 0.5f) * startVelocity);
 		GetComponent<Rigidbody2D>().AddTorque((UnityEngine.Random.value - 0.5f) * 2f);
 		transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
 	}

@@ -45,6 +45,8 @@ public class GameTests {
 		Play(0.04f, KeyCode.S);
 		Assert.False(Game.textStartMenu.activeSelf);
 		Assert.True(Game.ship.gameObject.activeSelf && Game.asteroids.activeSelf);
+		// A start force of at most 1.5 on each axis, for one step.
+		Assert.All(Game.asteroids.GetComponentsInChildren<Rigidbody2D>(), a => Assert.True(Math.Max(Math.Abs(a.velocity.x), Math.Abs(a.velocity.y)) <= 1.5f * Time.deltaTime));
 	}
 
 	[Fact]
@@ -53,7 +55,8 @@ public class GameTests {
 		Rigidbody2D body = Game.ship.GetComponent<Rigidbody2D>();
 		Play(0.1f, KeyCode.W);
 		Assert.Equal(1f, body.velocity.y, 3);
-		Assert.True(Until(() => body.velocity.y > 1.5f));
+		Play(0.4f);
+		Assert.Equal(2f, body.velocity.y, 3);
 		Assert.Equal(50, Game.ship.pBack.particleCount);
 		Play(1f);
 		Assert.Equal(2f, body.velocity.y, 3);
