@@ -74,12 +74,15 @@ public class GameCode : MonoBehaviour {
 	
 	/// <summary>
 	/// Returns the count after decrementing; a negative result means no shot was available, and the
-	/// icon index stays in range only while it is non-negative.
+	/// count stays 0. The icon index stays in range only while it is non-negative.
 	/// </summary>
 	public int UseAmmo() {
 		ammo--;
 		if (ammo >= 0) {
 			ammoIcons[ammo].gameObject.SetActive(false);
+		} else {
+			ammo = 0;
+			return -1;
 		}
 		return ammo;
 	}

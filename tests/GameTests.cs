@@ -67,6 +67,7 @@ public class GameTests {
 	public void ShotFiresOncePerReloadAndOnlyWithAmmo() {
 		Load();
 		Play(0.02f, KeyCode.Space);
+		Assert.Equal(new Vector3(0f, -4.5f), Live<Signal>().Single().transform.position);
 		Play(0.02f, KeyCode.Space);
 		Assert.True(Until(() => Game.ammo < 3));
 		Play(0.2f);
@@ -77,7 +78,8 @@ public class GameTests {
 		Play(0.6f);
 		Game.ammo = 0;
 		Play(0.02f, KeyCode.Space);
-		Assert.True(Until(() => Game.ammo < 0));
+		Assert.True(Until(() => Live<Signal>().Length == 0));
+		Assert.Equal(0, Game.ammo);
 		Assert.Empty(Live<Projectile>().Except(fired));
 	}
 
@@ -98,6 +100,7 @@ public class GameTests {
 	public void TwoHitsEndTheGameAndLockKeysForASecond() {
 		Load();
 		Play(0.02f, KeyCode.A);
+		Assert.Equal(new Vector3(0f, -4.5f), Live<Signal>().Single().transform.position);
 		Assert.True(Until(() => Game.textGameOver.activeSelf));
 		Assert.True(Game.ship == null);
 		GameCode game = Game;
