@@ -48,22 +48,17 @@ public class Ship : MonoBehaviour {
 	public void Thrust(Vector2 force) {
 		GetComponent<Rigidbody2D>().AddForce(force, ForceMode2D.Impulse);
 		GameCode.instance.PlayRandomFromRange(audios, 2, 4);
-		ParticleSystem.MainModule ma;
 		// Picks the nozzle opposite the push: a rightward push fires the left jet, a downward push
 		// the front jet.
 		if (force.y == 0f) {
 			if (force.x > 0) {
-				ma = pLeft.main;
 				pLeft.Emit(50);
 			} else {
-				ma = pRight.main;
 				pRight.Emit(50);
 			}
 		} else if (force.y < 0) {
-			ma = pFront.main;
 			pFront.Emit(50);
 		} else {
-			ma = pBack.main;
 			pBack.Emit(50);
 		}
 	}
