@@ -32,28 +32,28 @@ public class Asteroid : MonoBehaviour {
 			hitsLeft--;
 			GameCode.instance.Explosion(transform.position, 0.5f);
 			// Left asteroid
-			GameObject asteroid2 = Instantiate(asteroidSmall);
+			GameObject piece = Instantiate(asteroidSmall);
 			// Offsetting by the sprite's half width keeps the side pieces from starting inside the
 			// middle one.
-			asteroid2.transform.position = transform.position + new Vector3(-boundsValue, 0f);
-			asteroid2.GetComponent<Rigidbody2D>().AddForce(new Vector2(-separationForce, 0f));
-			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
-			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			piece.transform.position = transform.position + new Vector3(-boundsValue, 0f);
+			piece.GetComponent<Rigidbody2D>().AddForce(new Vector2(-separationForce, 0f));
+			piece.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			piece.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
 			// Reparenting under the asteroid root lets DestroyAllAsteroids find the pieces.
-			asteroid2.transform.parent = transform.parent;
+			piece.transform.parent = transform.parent;
 			// Right asteroid
-			asteroid2 = Instantiate(asteroidSmall);
-			asteroid2.transform.position = transform.position + new Vector3(boundsValue, 0f);
-			asteroid2.GetComponent<Rigidbody2D>().AddForce(new Vector2(separationForce, 0f));
-			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
-			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
-			asteroid2.transform.parent = transform.parent;
+			piece = Instantiate(asteroidSmall);
+			piece.transform.position = transform.position + new Vector3(boundsValue, 0f);
+			piece.GetComponent<Rigidbody2D>().AddForce(new Vector2(separationForce, 0f));
+			piece.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			piece.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			piece.transform.parent = transform.parent;
 			// Middle asteroid
-			asteroid2 = Instantiate(asteroidSmall);
-			asteroid2.transform.position = transform.position;
-			asteroid2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
-			asteroid2.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
-			asteroid2.transform.parent = transform.parent;
+			piece = Instantiate(asteroidSmall);
+			piece.transform.position = transform.position;
+			piece.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.value - 0.5f);
+			piece.transform.Rotate(Vector3.forward, UnityEngine.Random.value * 360f);
+			piece.transform.parent = transform.parent;
 			Destroy(gameObject);
 		} else {
 			hitsLeft--;
